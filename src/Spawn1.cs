@@ -20,15 +20,15 @@ public class Spawn1 : MonoBehaviour
     }
 
     /// <summary>
-    /// Two random enemies per spawn point are created on any trigger entry, whoever enters.
+    /// Two random enemies per spawn point are created on the first trigger entry, whoever enters.
     /// </summary>
     void OnTriggerEnter2D (Collider2D collision) {
+        if (!enabled) return;
         foreach (var i in spawns) {
             Instantiate(enemies[Random.Range(0,enemies.Count)], i.position, Quaternion.identity, parentEnemies);
             Instantiate(enemies[Random.Range(0,enemies.Count)], i.position, Quaternion.identity, parentEnemies);
         }
-        // Disabling the component does not stop OnTriggerEnter2D from firing, so re-entering
-        // spawns again.
+        // Disabled messages still arrive, so the check above keeps later entries from spawning.
         gameObject.GetComponent<Spawn1>().enabled = false;
     }
 }
