@@ -22,11 +22,11 @@ namespace UnityEngine
         public bool isTrigger;
     }
 
-    // An axis-aligned box at the object's position plus offset.
+    // An axis-aligned box at the object's position.
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = new Vector2(1, 1), offset;
-        internal Vector2 center => (Vector2)transform.position + offset;
+        public Vector2 size = new Vector2(1, 1);
+        internal Vector2 center => transform.position;
 
         internal bool Overlaps(BoxCollider2D other) =>
             Math.Abs(center.x - other.center.x) * 2 < size.x + other.size.x &&
