@@ -75,20 +75,22 @@ namespace UnityEngine
             found?.Invoke(script, found.GetParameters().Length == 0 ? null : new[] { value });
         }
 
-        internal static IEnumerable<BoxCollider2D> Colliders() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<BoxCollider2D>()).Where(c => c.enabled);
+        internal static IEnumerable<BoxCollider2D> Colliders(int layerMask = ~0) =>
+            objects.Where(o => (layerMask >> o.layer & 1) != 0 && o.activeInHierarchy).SelectMany(o => o.GetComponents<BoxCollider2D>()).Where(c => c.enabled);
 
         // Sends the enter and exit messages of the pairs that start or stop overlapping.
         static void Contacts()
         {
-            var live = Colliders().ToList();
+            // each box's position is worked out once a frame
+            var live = Colliders().Select(c => (box: c, at: (Vector2)c.transform.position)).ToList();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     var (a, b) = (live[i], live[j]);
-                    if (a.gameObject != b.gameObject && a.Overlaps(b) && (a.GetComponent<Rigidbody2D>() || b.GetComponent<Rigidbody2D>()))
-                        now.Add((a, b));
+                    if (Math.Abs(a.at.x - b.at.x) * 2 < a.box.size.x + b.box.size.x && Math.Abs(a.at.y - b.at.y) * 2 < a.box.size.y + b.box.size.y
+                        && a.box.gameObject != b.box.gameObject && (a.box.GetComponent<Rigidbody2D>() || b.box.GetComponent<Rigidbody2D>()))
+                        now.Add((a.box, b.box));
                 }
             foreach (var pair in contacts.Except(now).ToList()) Touch(pair, "Exit");
             foreach (var pair in now.Except(contacts).ToList()) Touch(pair, "Enter");

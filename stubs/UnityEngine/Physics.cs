@@ -26,11 +26,6 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1, 1);
-        internal Vector2 center => transform.position;
-
-        internal bool Overlaps(BoxCollider2D other) =>
-            Math.Abs(center.x - other.center.x) * 2 < size.x + other.size.x &&
-            Math.Abs(center.y - other.center.y) * 2 < size.y + other.size.y;
     }
 
     public class Collision2D
@@ -41,11 +36,12 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) =>
-            Engine.Colliders().FirstOrDefault(c =>
+            Engine.Colliders(layerMask).FirstOrDefault(c =>
             {
-                float dx = Math.Max(Math.Abs(point.x - c.center.x) - c.size.x / 2, 0);
-                float dy = Math.Max(Math.Abs(point.y - c.center.y) - c.size.y / 2, 0);
-                return (layerMask >> c.gameObject.layer & 1) != 0 && dx * dx + dy * dy < radius * radius;
+                Vector2 center = c.transform.position;
+                float dx = Math.Max(Math.Abs(point.x - center.x) - c.size.x / 2, 0);
+                float dy = Math.Max(Math.Abs(point.y - center.y) - c.size.y / 2, 0);
+                return dx * dx + dy * dy < radius * radius;
             });
     }
 }
