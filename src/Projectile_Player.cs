@@ -44,6 +44,9 @@ public class Projectile_Player : MonoBehaviour
     // if shoot the other brother, damage player, if shoot something else, throw projectile deat           
     void OnTriggerEnter2D(Collider2D collision)
     {
+       // A shot that already hit something takes no more contacts from the same step, such as a
+       // brother's second collider.
+       if (!gameObject.GetComponent<BoxCollider2D>().enabled) return;
        // Shooter is told apart by the projectile's name, so prefab names must contain Akin or
        // Iberu.
        if (gameObject.name.Contains("Akin") && collision.name.Contains("Iberu"))
