@@ -99,12 +99,11 @@ namespace UnityEngine
         public static Color red => new Color { r = 1, a = 1 };
     }
 
-    // Keeps what was drawn.
+    // Draws nothing: there is no renderer.
     public static class Gizmos
     {
         public static Color color;
-        internal static readonly List<(Vector3 center, float radius, Color color)> spheres = new List<(Vector3, float, Color)>();
-        public static void DrawSphere(Vector3 center, float radius) => spheres.Add((center, radius, color));
+        public static void DrawSphere(Vector3 center, float radius) { }
     }
 
     public static class Application
@@ -113,12 +112,11 @@ namespace UnityEngine
         public static void Quit() => quitRequested = true;
     }
 
-    // Keeps the values set; no animation.
+    // No animation.
     public class Animator : Behaviour
     {
-        internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public void SetFloat(string parameter, float value) => values[parameter] = value;
-        public void SetBool(string parameter, bool value) => values[parameter] = value;
+        public void SetFloat(string parameter, float value) { }
+        public void SetBool(string parameter, bool value) { }
     }
 
     public class SpriteRenderer : Behaviour { }
