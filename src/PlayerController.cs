@@ -131,8 +131,7 @@ public class PlayerController : MonoBehaviour
                  }
             }
             // oldest projectile
-            var GO = projectilePool[0];
-            resetProjectile(GO);
+            resetProjectile(projectilePool[0]);
         }
     }
 
