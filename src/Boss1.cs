@@ -22,16 +22,16 @@ public class Boss1 : MonoBehaviour
     public List<Transform> spawns;
     public List<Transform> shootPositions;
 
-    float startTimeShoot;
-    float startTimeSpawn;
-    float startTimeRest;
+    float timeToShoot;
+    float timeToSpawn;
+    float timeToRest;
 
     // Start is called before the first frame update
     void Start()
     {
-        startTimeShoot = startTimeToShoot;
-        startTimeSpawn = startTimeToSpawn;
-        startTimeRest = startTimeToRest;
+        timeToShoot = startTimeToShoot;
+        timeToSpawn = startTimeToSpawn;
+        timeToRest = startTimeToRest;
         // Spawn points are moved to the scene root so destroying the boss does not destroy them;
         // at least two entries are required.
         spawns[0].transform.parent = gameObject.transform.root; // fake childs for not destroy them when enemy destroyed
@@ -44,18 +44,18 @@ public class Boss1 : MonoBehaviour
     {
         // Each timer counts down per frame, fires once at zero or below, then restarts from its
         // configured value.
-        if (startTimeShoot > 0) {
-            startTimeShoot -= Time.deltaTime;
+        if (timeToShoot > 0) {
+            timeToShoot -= Time.deltaTime;
         } else {
             shoot();
-            startTimeShoot = startTimeToShoot;
+            timeToShoot = startTimeToShoot;
         }
         // spawn time
-        if (startTimeSpawn > 0) {
-            startTimeSpawn -= Time.deltaTime;
+        if (timeToSpawn > 0) {
+            timeToSpawn -= Time.deltaTime;
         } else {
             spawn();
-            startTimeSpawn = startTimeToSpawn;
+            timeToSpawn = startTimeToSpawn;
         }
         
         // Like the basic enemy, the boss dies only once HP goes below zero.
